@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class NMemory : MonoBehaviour {
+
+    void Start () {
+    }
+
+    void Update()
+    {
+        Resources.UnloadUnusedAssets();
+
+    }
+}
