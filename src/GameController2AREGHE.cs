@@ -464,7 +464,7 @@ public class GameController2AREGHE : MonoBehaviour
 
         for (int i = 0; i < frameAnswer.answerFrames.Count; i++)
         {
-            frameAnswer.answerFrames[i].alphabet.text = GetAnswer()[i].ToString();
+            frameAnswer.answerFrames[i].alphabet.text = frameAnswer.answerFrames[i].alphabetAnswer;
         }
 
         NAnalytic.SendEventCustom("Solve", GetAnswer());
@@ -754,6 +754,7 @@ public class GameController2AREGHE : MonoBehaviour
         SetLockButton(false);
         PutGaranInAnswer();
         PutAnswerChallenge();
+        CreateAnswerButtonC();
     }
 
     public void NextQuestionCButton()
@@ -767,7 +768,7 @@ public class GameController2AREGHE : MonoBehaviour
         int indexRandom = UnityEngine.Random.Range(currentQuestionIndex + 1, answerAndImageUrlList.Count - 1);
         for (int i = 0; i < buttonC.Count; i++)
         {
-            string[] buttonSpeicel = answerAndImageUrlList[indexRandom++].Split(',');
+            string[] buttonSpeicel = answerAndImageUrlList[indexRandom++ % answerAndImageUrlList.Count].Split(',');
             string text = buttonSpeicel[0];
             buttonC[i].text.text = text;
             buttonC[i].isTrue = false;
