@@ -38,19 +38,27 @@ public static class Host
     /// <summary>Picks the mode (PlayerPrefsX "isC", the menu's choice), registers the scenes and loads the game.</summary>
     public static void Start(bool isChallenge)
     {
+        told.Clear();
         PlayerPrefsX.SetBool("isC", isChallenge);
         Scenes.Register();
         Application.LoadLevel("Game");
         Settle();
     }
 
-    /// <summary>Taps the button shown under that name; says why not when it can't.</summary>
+    /// <summary>Taps the button shown under that name (a script's error is logged, as Unity's event system does); says why not when it can't.</summary>
     public static string Tap(string name)
     {
         Button button = Buttons().Where(b => b.Key == name).Select(b => b.Value).FirstOrDefault();
         if (button == null) return "no button " + name + " on the screen";
         if (!button.interactable) return name + " can't be tapped";
-        button.onClick.Invoke();
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception exception)
+        {
+            Debug.LogException(exception);
+        }
         return null;
     }
 

@@ -49,7 +49,7 @@ public static class Scenes
         game.awsImage = picture;
         game.imageC = picture.gameObject.AddComponent<Animator>();
         game.hintText = Label("hint", canvas, string.Empty);
-        game.frameAnswer = Frame("answer", canvas);
+        game.frameAnswer = Frame("answer", canvas, "box");
         game.incorrectAsnwerAnimator = game.frameAnswer.gameObject.AddComponent<Animator>();
         game.textEnd = Label("textEnd", canvas, string.Empty);
         Transform tiles = Make("tiles", canvas).transform;
@@ -63,7 +63,7 @@ public static class Scenes
 
         game.winPopup = Popup("win", canvas, "ถูกต้อง!", false);
         game.popuAwsImage = Make("winPicture", game.winPopup.transform).AddComponent<Image>();
-        game.popupAnswerframe = Frame("winAnswer", game.winPopup.transform);
+        game.popupAnswerframe = Frame("winAnswer", game.winPopup.transform, "winBox");
         game.levelWinText = Label("winLevel", game.winPopup.transform, string.Empty);
         game.coinWinText = Label("winCoins", game.winPopup.transform, string.Empty);
         game.nextQuestion = Button("next", game.winPopup.transform, "ข้อต่อไป", () => { game.winPopup.Hide(); game.NextQuestion(); }).gameObject;
@@ -157,11 +157,11 @@ public static class Scenes
     }
 
     /// <summary>An answer row, with its answer-box prefab.</summary>
-    static FrameAnswer2AREGHE Frame(string name, Transform parent)
+    static FrameAnswer2AREGHE Frame(string name, Transform parent, string boxName)
     {
         var frame = Make(name, parent).AddComponent<FrameAnswer2AREGHE>();
         frame.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 100);
-        frame.answerFramePrefab = new GameObject("box");
+        frame.answerFramePrefab = new GameObject(boxName);
         var box = frame.answerFramePrefab.AddComponent<AlphabetFrame2AREGHE>();
         box.alphabet = Label("letter", box.transform, string.Empty);
         Clickable(box.gameObject, box.OnClickBack);

@@ -192,9 +192,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException exception)
             {
-                string error = behaviour.GetType().Name + "." + methodName + ": " + exception.InnerException;
-                Errors.Add(error);
-                Console.Error.WriteLine(error);
+                Debug.LogException(exception.InnerException);
             }
         }
 

@@ -36,6 +36,13 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
+
+        /// <summary>Logs a script's error, as Unity does when a script throws, and keeps it in Engine.Errors.</summary>
+        public static void LogException(Exception exception)
+        {
+            Engine.Errors.Add(exception.ToString());
+            Console.Error.WriteLine(exception);
+        }
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer }
