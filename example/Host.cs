@@ -28,7 +28,7 @@ public static class Host
             if (words[0] == "quit") return;
             if (words[0] == "tap") Say(Tap(argument));
             else if (words[0] == "key" && Enum.TryParse(argument, true, out KeyCode key)) Engine.PressKey(key);
-            else if (words[0] == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Run(seconds);
+            else if (words[0] == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
             else if (words[0].Length > 0) Say("commands: tap NAME, key U|I, wait SECONDS, quit");
             if (words[0] != "wait") Settle();
             Console.WriteLine(Screen());
@@ -60,12 +60,6 @@ public static class Host
             Debug.LogException(exception);
         }
         return null;
-    }
-
-    /// <summary>Runs the frames for that many seconds.</summary>
-    public static void Run(float seconds)
-    {
-        for (int frames = (int)Math.Round(seconds / Frame); frames > 0; frames--) Step();
     }
 
     /// <summary>Runs on until the screen (clocks aside) and the sounds have been still for a second, 30 s at most.</summary>

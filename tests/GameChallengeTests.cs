@@ -50,7 +50,7 @@ public class GameChallengeTests : GameTest
         PlayerPrefs.SetInt("HightScore", 5);
         Host.Start(true);
         Host.Tap(Choice(true));
-        Host.Run(181);
+        Engine.Run(181);
         string screen = Host.Screen();
         Assert.Contains("textEnd: หมดเวลา !!  คุณทำคะแนนได้ 1\n", screen);
         Assert.Contains("clock: 00:00", screen);
@@ -65,7 +65,7 @@ public class GameChallengeTests : GameTest
     {
         Host.Start(true);
         Host.Tap(Choice(true));
-        Host.Run(181);
+        Engine.Run(181);
         Assert.Null(Host.Tap("endGame"));
         Host.Settle();
         string screen = Host.Screen();

@@ -70,9 +70,9 @@ public class GameHelpTests : GameTest
             Host.Tap(help + "Ad");
             Host.Tap(help + "Close");
         }
-        Host.Run(1);
+        Engine.Run(1);
         Assert.InRange(int.Parse(Line(Host.Screen(), "coins:").Substring(7)), 111, 259);
-        Host.Run(5);
+        Engine.Run(5);
         TapThen("free", "daily");
         Assert.Contains("coins: 370\n", Host.Screen());
         Assert.Equal("free can't be tapped", Host.Tap("free"));
@@ -89,9 +89,9 @@ public class GameHelpTests : GameTest
         Assert.Equal("free can't be tapped", Host.Tap("free"));
         Engine.Reset();
         Host.Start(false);
-        Host.Run(55);
+        Engine.Run(55);
         Assert.Equal("free can't be tapped", Host.Tap("free"));
-        Host.Run(5);
+        Engine.Run(5);
         Assert.Contains("[free] +10   [daily] +100", Host.Screen());
         Assert.Null(Host.Tap("free"));
         Assert.Equal(20, Header.Instance.coinCCC);

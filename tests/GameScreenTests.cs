@@ -8,9 +8,9 @@ public class GameScreenTests : GameTest
     {
         StartAt("หนังสือ");
         Host.Tap("picture");
-        Host.Run(0.25f);
+        Engine.Run(0.25f);
         Assert.Contains("[picture] picture nangsue x1.25\n", Host.Screen());
-        Host.Run(0.25f);
+        Engine.Run(0.25f);
         Assert.Contains("[picture] picture nangsue x1.5\n", Host.Screen());
         Host.Tap("picture");
         Host.Settle();

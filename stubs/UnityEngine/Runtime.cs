@@ -202,7 +202,7 @@ namespace UnityEngine
         public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
+    public enum RenderMode { ScreenSpaceCamera }
 
     public class Canvas : Component
     {
