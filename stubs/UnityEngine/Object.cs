@@ -209,9 +209,8 @@ namespace UnityEngine
         internal void DestroyTree()
         {
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyTree();
-            transform.Reparent(null);
-            Engine.RemoveRoot(this);
             destroyed = true;
+            transform.Reparent(null);
             foreach (Component component in components)
             {
                 component.destroyed = true;
