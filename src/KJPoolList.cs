@@ -72,6 +72,7 @@ public class KJPoolList
 		else if(!isHardCapped)
 		{
 			getNew = CreateNewActiveObject();
+			freeObjects.Remove(getNew);
 		}
 		else
 		{

@@ -56,6 +56,14 @@ public class FrameworkHelperTests : FrameworkTest
         Assert.Equal(KJMath.RIGHT_ANGLE, KJMath.DirectionFromPosition(new Vector2(1, 1), new Vector2(3, 1)), 4);
         Assert.Equal(3 * KJMath.RIGHT_ANGLE, KJMath.TreatAngle(-KJMath.RIGHT_ANGLE), 4);
         Assert.Equal(10, KJMath.GetClosestPointToSegment2D(Vector2.zero, new Vector2(10, 0), new Vector2(15, 4)).x);
+        GameObject p1 = new GameObject("p1"), p2 = new GameObject("p2");
+        p2.transform.position = new Vector3(3, 4, 0);
+        KJMath.SetX(p2.transform, 6);
+        KJMath.AddY(p2.transform, 8);
+        KJMath.SetZ(p1.transform, 5);
+        KJMath.AddX(p1.transform, 1);
+        Assert.Equal(13, KJMath.LocalDistance(p1, p2), 4);
+        Assert.Equal(169, KJMath.DistanceSquared2d(p1, p2), 4);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -30,9 +31,11 @@ public class FrameworkPoolTests : FrameworkTest
         Assert.Same(oldest, KJPool.GetNew<Probe>());
         Assert.Equal(1, oldest.deactivations);
         Assert.Equal(2, oldest.activations);
-        for (int i = 0; i < 3; i++) KJPool.GetNew("Coin");
+        var coins = new HashSet<GameObject>();
+        for (int i = 0; i < 4; i++) coins.Add(KJPool.GetNew("Coin"));
         Assert.Equal(2, Count("Probe"));
-        Assert.Equal(3, Count("Coin"));
+        Assert.Equal(4, Count("Coin"));
+        Assert.Equal(4, coins.Count);
     }
 
     [Fact]

@@ -266,9 +266,15 @@ namespace UnityEngine
     {
         private Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 position;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
+
+        /// <summary>The world position: the parent's position plus localPosition.</summary>
+        public Vector3 position
+        {
+            get { return ReferenceEquals(parentTransform, null) ? localPosition : parentTransform.position + localPosition; }
+            set { localPosition = ReferenceEquals(parentTransform, null) ? value : value - parentTransform.position; }
+        }
 
         public Transform parent
         {
