@@ -90,9 +90,9 @@ public class FrameAnswer2AREGHE : MonoBehaviour
     {
         for (int i = 0; i < answerFrames.Count; i++)
         {
-            if (oneChar.ToString() == answerFrames[i].alphabetAnswer && answerFrames[i].alphabet.text == string.Empty)
+            if (oneChar == answerFrames[i].alphabetAnswer[0] && answerFrames[i].alphabet.text == string.Empty)
             {
-                answerFrames[i].alphabet.text = oneChar.ToString();
+                answerFrames[i].alphabet.text = answerFrames[i].alphabetAnswer;
                 answerFrames[i].GetComponent<Button>().interactable = false;
                 answerFrames[i].GetComponent<Image>().color = Color.green;
                 return true;

@@ -543,9 +543,10 @@ public class GameController2AREGHE : MonoBehaviour
         PlayerPrefs.SetInt("coin", Header.Instance.coinCCC);
         Header.Instance.SetCoinText();
 
+        int start = UnityEngine.Random.Range(0, frameAnswer.answerFrames.Count);
         for (int i = 0; i < frameAnswer.answerFrames.Count; i++)
         {
-            int j = UnityEngine.Random.Range(0, frameAnswer.answerFrames.Count);
+            int j = (start + i) % frameAnswer.answerFrames.Count;
             if (frameAnswer.answerFrames[j].alphabet.text == string.Empty)
             {
                 var answerPutOneChar = frameAnswer.answerFrames[j].alphabetAnswer;
@@ -554,13 +555,17 @@ public class GameController2AREGHE : MonoBehaviour
                     if (answerPutOneChar == alphabetFrames[k].alphabet.text)
                     {
                         frameAnswer.answerFrames[j].alphabet.text = answerPutOneChar;
+                        frameAnswer.answerFrames[j].GetComponent<Button>().interactable = false;
                         alphabetFrames[k].alphabet.text = string.Empty;
                         alphabetFrames[k].gameObject.SetActive(false);
                         break;
                     }
                 }
 
-                break;
+                if (frameAnswer.answerFrames[j].alphabet.text != string.Empty)
+                {
+                    break;
+                }
             }
         }
 
@@ -592,7 +597,7 @@ public class GameController2AREGHE : MonoBehaviour
 
     void PutAnswerChallenge()
     {
-        var a = (int)Math.Ceiling((float)(frameAnswer.answerFrames.Count / 2));
+        var a = (int)Math.Ceiling(frameAnswer.answerFrames.Count / 2f);
         if ((frameAnswer.answerFrames.Count == 2))
         {
             a = 1;
@@ -693,7 +698,7 @@ public class GameController2AREGHE : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.U))
+        if (Input.GetKeyDown(KeyCode.U) && isChallenge == false)
         {
             EndQuestion();
         }
@@ -742,6 +747,7 @@ public class GameController2AREGHE : MonoBehaviour
         if (currentQuestionIndex >= answerAndImageUrlList.Count - 1)
         {
             EndGameC();
+            return;
         }
         endGameC.SetActive(false);
         awsImage.sprite = GetImage();
@@ -829,6 +835,10 @@ public class GameController2AREGHE : MonoBehaviour
         for (int i = 0; i < alphabetFrames.Count; i++)
         {
             alphabetFrames[i].GetComponent<Button>().interactable = false;
+        }
+        for (int i = 0; i < buttonC.Count; i++)
+        {
+            buttonC[i].GetComponent<Button>().interactable = false;
         }
         nextQuestionC.SetActive(false);
         endGameC.SetActive(true);

@@ -49,7 +49,7 @@ public class KCSoundData : MonoBehaviour
 
     public AudioSource PlaySound(string soundName, Vector2 position,bool randomPitch = false)
     {
-		AudioClip clip01 = new AudioClip();
+		AudioClip clip01 = null;
         foreach (AudioClip clip in GameClips)
         {
             if (clip.name == soundName)

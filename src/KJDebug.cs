@@ -53,7 +53,10 @@ public class KJDebug : KJSingleton<KJDebug>
     /// <param name="message">String to add</param>
     public static void AddToDebugCanvas(string message)
     {
-        debugCanvas.Add(message);
+        if (debugCanvas != null)
+        {
+            debugCanvas.Add(message);
+        }
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ public class KJLoader
     {
         get
         {
-            return currentOrder / (float)maxOrders;
+            return maxOrders > 0 ? currentOrder / (float)maxOrders : 1f;
         }
     }
     /// <summary>
@@ -50,7 +50,10 @@ public class KJLoader
     public void Start()
 	{
 		currentOrder = 0;
-        KJTime.Add(KJTime.TimeSpaceType.System, Step, timePerLoad,0);
+        if (maxOrders > 0)
+        {
+            KJTime.Add(KJTime.TimeSpaceType.System, Step, timePerLoad,0);
+        }
     }
 	
 	/// <summary>

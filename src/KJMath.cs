@@ -253,7 +253,7 @@ public class KJMath
  
 		// Projection of AP onto AB, as a fraction of the segment's length.
 		float t = Vector2.Dot(vAP,vAB) / Vector2.Dot(vAB,vAB);
-		if (t < 0) t = 0;
+		if (t < 0 || float.IsNaN(t)) t = 0;
 		if (t > 1) t = 1;
  
 		vClosest.x = A.x + t * vAB.x;

@@ -19,6 +19,7 @@ public class KJPool : KJSingleton<KJPool>
 	protected override void OnInitialize(){
 
 		activeListDictionary = new Dictionary<string, KJPoolList>();
+		Clear();
 	}
 
 	//=================================================================================

@@ -84,7 +84,7 @@ public class KJProgressPropertyF
 	public float Percent
 	{
 		get{ return currentValue / maxValue; }
-		set{ currentValue = value * maxValue; }
+		set{ Value = value * maxValue; }
 	}
 
 	public void ClearDelegates()

@@ -21,7 +21,14 @@ public class KJRangedProperty
 
 	public void CopyDataFrom(KJRangedProperty model)
 	{
-		SetValueMinMax(model.Min, model.Max);
+		if(model.hasRange)
+		{
+			SetValueMinMax(model.Min, model.Max);
+		}
+		else
+		{
+			SetValueBase(model._value);
+		}
 	}
 
 	public void SetValueBase(float baseValue = 1, float range = 0, float percentRange = 0, bool capAtZero = false)

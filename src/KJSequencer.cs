@@ -194,6 +194,9 @@ public class KJSequencer
 	private void Unlock()
 	{
 		state = KJSequencer.State.Ready;
-		Resolve ();
+		if(!isMidExecution)
+		{	//unlocked while its command runs: Execute goes on to the next once that command is removed
+			Resolve ();
+		}
 	}
 }

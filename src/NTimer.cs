@@ -60,6 +60,15 @@ public class NTimer : MonoBehaviour
         ShowTimeLeft();
     }
 
+    // No frame runs while the app is in the background: back from it, the cooldown goes on from its saved end.
+    void OnApplicationPause(bool isPaused)
+    {
+        if (!isPaused && isRunning && format == null)
+        {
+            timeLeft = (double)(long.Parse(PlayerPrefs.GetString(name, "0")) - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond;
+        }
+    }
+
     void Update()
     {
         if (!isRunning)

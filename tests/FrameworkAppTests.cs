@@ -67,8 +67,10 @@ public class FrameworkAppTests : FrameworkTest
     [Fact]
     public void AppStartWithoutDebugModeMakesNoDebugCanvas()
     {
+        typeof(KJDebug).GetField("debugCanvas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         StartApp(false);
         Assert.Null(GameObject.Find("Debug Canvas"));
+        KJDebug.AddToDebugCanvas("unseen");
     }
 
     [Fact]

@@ -96,6 +96,10 @@ public class FrameworkHelperTests : FrameworkTest
         property.Min = 9;
         Assert.Equal(3, property.Min);
         Assert.Equal(3, property.Value);
+        property.SetValueBase(7);
+        var copy = new KJRangedProperty();
+        copy.CopyDataFrom(property);
+        Assert.Equal(7, copy.Value);
     }
 
     [Fact]

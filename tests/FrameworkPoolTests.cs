@@ -41,9 +41,10 @@ public class FrameworkPoolTests : FrameworkTest
     [Fact]
     public void PoolLoaderCreatesItsObjectsOverFrames()
     {
-        KJSingleton<KJPool>.Singleton.Clear();
         KJLoader loader = KJSingleton<KJPool>.Singleton.AddPoolList(Entry("Coin", 5, false, 2));
         loader.Start();
+        KJLoader empty = KJSingleton<KJPool>.Singleton.AddPoolList(Entry("Probe", 0, false, 1));
+        empty.Start();
         Assert.Equal(0, loader.Progress);
         Engine.Step(Frame);
         Assert.Equal(2, Count("Coin"));
@@ -51,5 +52,7 @@ public class FrameworkPoolTests : FrameworkTest
         Engine.Run(1);
         Assert.Equal(5, Count("Coin"));
         Assert.Equal(1, loader.Progress);
+        Assert.Equal(0, Count("Probe"));
+        Assert.Equal(1, empty.Progress);
     }
 }

@@ -43,6 +43,12 @@ public class FrameworkSequencerTests : FrameworkTest
         held.Unlock();
         Engine.Run(0.2f);
         Assert.Equal(new[] { "next" }, log);
+
+        var waiting = new KJSequencer("waiting", false);
+        waiting.Add(command => { log.Add("locked"); if (log.Count == 2) command.Unlock(); }, 0, true);
+        waiting.Add(() => log.Add("after"), 0);
+        waiting.Resolve();
+        Assert.Equal(new[] { "next", "locked", "after" }, log);
     }
 
     [Fact]

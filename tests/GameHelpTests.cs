@@ -19,11 +19,24 @@ public class GameHelpTests : GameTest
         TapThen("letter", "letterOk");
         Assert.Equal(65, PlayerPrefs.GetInt("coin"));
         Assert.Single(Game.frameAnswer.answerFrames, b => b.alphabet.text.Length > 0);
+        Assert.EndsWith("can't be tapped", Host.Tap("box" + (Game.frameAnswer.answerFrames.FindIndex(b => b.alphabet.text.Length > 0) + 1)));
 
         TapThen("solve", "solveOk");
         Assert.Contains("== win ==", Host.Screen());
         Assert.Equal(answer, Game.frameAnswer.answerFrames.Select(b => b.alphabet.text));
         Assert.InRange(PlayerPrefs.GetInt("coin"), 15 + 5, 15 + 9);
+    }
+
+    [Fact]
+    public void LetterHelpFillsTheLastEmptyBox()
+    {
+        StartAt("หนังสือ", 100);
+        Assert.True(Game.frameAnswer.PutOneChar('น'));
+        Assert.Equal("นั", Game.frameAnswer.answerFrames[1].alphabet.text);
+        Spell(1);
+        Random.seed = 1;
+        TapThen("letter", "letterOk");
+        Assert.Contains("== win ==", Host.Screen());
     }
 
     [Fact]
@@ -81,7 +94,7 @@ public class GameHelpTests : GameTest
     }
 
     [Fact]
-    public void FreeCoinCooldownEndsAfterAMinuteAndGoesOnAfterARestart()
+    public void FreeCoinCooldownEndsAfterAMinuteAndGoesOnAfterARestartOrTheBackground()
     {
         StartAt("หนังสือ");
         Host.Tap("free");
@@ -95,5 +108,11 @@ public class GameHelpTests : GameTest
         Assert.Contains("[free] +10   [daily] +100", Host.Screen());
         Assert.Null(Host.Tap("free"));
         Assert.Equal(20, Header.Instance.coinCCC);
+        Engine.Pause(true);
+        // Away past the cooldown's saved end, with no frame run meanwhile.
+        PlayerPrefs.SetString("free", System.DateTime.Now.Ticks.ToString());
+        Engine.Pause(false);
+        Engine.Step(1f / 60);
+        Assert.Null(Host.Tap("free"));
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the part a host calls to run the scripts the way Unity runs them:
 // scenes and prefabs registered by name, frames stepped with their delta time, the life cycle
-// (Awake, Start, Update, OnLevelWasLoaded, Invoke), and the lines that sound and services tell.
+// (Awake, Start, Update, OnLevelWasLoaded, OnApplicationPause, Invoke), and the lines that sound and services tell.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -131,9 +131,20 @@ namespace UnityEngine
             foreach (GameObject root in roots.Where(root => !root.keptOnLoad).ToArray()) root.DestroyTree();
             SceneName = scenes[index].Key;
             scenes[index].Value();
+            Send("OnLevelWasLoaded", index);
+        }
+
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause on the active scripts.</summary>
+        public static void Pause(bool isPaused)
+        {
+            Send("OnApplicationPause", isPaused);
+        }
+
+        private static void Send(string methodName, object argument)
+        {
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
-                if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy) Call(behaviour, "OnLevelWasLoaded", index);
+                if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy) Call(behaviour, methodName, argument);
             }
         }
 
@@ -182,13 +193,13 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's method by name, private ones too; an error is logged, as Unity does.</summary>
-        private static void Call(MonoBehaviour behaviour, string methodName, int level = 0)
+        private static void Call(MonoBehaviour behaviour, string methodName, object argument = null)
         {
             MethodInfo method = FindMethod(behaviour.GetType(), methodName);
             if (method == null) return;
             try
             {
-                method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new object[] { level });
+                method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new object[] { argument });
             }
             catch (TargetInvocationException exception)
             {

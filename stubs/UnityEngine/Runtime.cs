@@ -171,6 +171,7 @@ namespace UnityEngine
 
         public void Play()
         {
+            if (clip == null) return;
             isPlaying = true;
             Engine.Tell("sound: " + clip.name);
         }
