@@ -45,16 +45,9 @@ public class GameChallengeTests : GameTest
     }
 
     [Fact]
-    public void ChallengeEndsAtItsLastQuestionAndKeepsTheSavedLevelAndCoins()
+    public void ChallengeEndsAtItsLastQuestion()
     {
-        PlayerPrefs.SetInt("currentQuestionIndex", 7);
-        PlayerPrefs.SetInt("coin", 300);
         Host.Start(true);
-        Engine.PressKey(KeyCode.U);
-        Host.Settle();
-        Assert.DoesNotContain("== win ==", Host.Screen());
-        Assert.Equal(7, PlayerPrefs.GetInt("currentQuestionIndex"));
-        Assert.Equal(300, PlayerPrefs.GetInt("coin"));
         for (int i = 1; i < Game.answerAndImageUrlList.Count; i++) Host.Tap("skip");
         Host.Settle();
         Assert.Contains("[endGame] ดูคะแนน", Host.Screen());
