@@ -13,12 +13,17 @@ public class NTimer : MonoBehaviour
 
     void Start()
     {
-        long end = long.Parse(PlayerPrefs.GetString(name, "0"));
-        long now = DateTime.Now.Ticks;
-        if (end > now && !isRunning)
+        double seconds = SecondsToSavedEnd();
+        if (seconds > 0 && !isRunning)
         {
-            StartCooldown((double)(end - now) / TimeSpan.TicksPerSecond);
+            StartCooldown(seconds);
         }
+    }
+
+    // Seconds from now to the cooldown's saved end (negative once it has passed).
+    double SecondsToSavedEnd()
+    {
+        return (double)(long.Parse(PlayerPrefs.GetString(name, "0")) - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond;
     }
 
     // The free-coin button's cooldown; the end is saved so it goes on when the game starts again.
@@ -65,7 +70,7 @@ public class NTimer : MonoBehaviour
     {
         if (!isPaused && isRunning && format == null)
         {
-            timeLeft = (double)(long.Parse(PlayerPrefs.GetString(name, "0")) - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond;
+            timeLeft = SecondsToSavedEnd();
         }
     }
 
